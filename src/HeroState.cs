@@ -1,0 +1,4 @@
+/// <summary>
+/// Alive is the default value.
+/// </summary>
+public enum HeroState { Alive, Dead }

@@ -1,0 +1,4 @@
+/// <summary>
+/// Left is the default value.
+/// </summary>
+public enum JoystickSide { Left, Right }
