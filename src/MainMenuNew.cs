@@ -89,7 +89,8 @@ public class MainMenuNew : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Offline mode passes forceSave true; Init is then rerun so the new mode takes effect at once.
+	/// Init is rerun so the new mode takes effect at once; offline, the local player that Init names
+	/// is then saved.
 	/// </summary>
 	public void SelectConnectionMode(bool _isOnline)
 	{
@@ -103,8 +104,12 @@ public class MainMenuNew : MonoBehaviour
 			GameManager.Instance().connectionMode = ConnectionMode.Offline;
 			forceSave = true;
 		}
-		GameManager.Instance().savePlayerSettings(forceSave);
+		GameManager.Instance().savePlayerSettings(false);
 		GameManager.Instance().Init();
+		if (forceSave)
+		{
+			GameManager.Instance().savePlayerDataByLastPlayerID();
+		}
 		TranslateConnectionButton();
 	}
 
