@@ -19,6 +19,20 @@ public abstract class GameTest
 	protected GameTest()
 	{
 		Directory.CreateDirectory(folder);
+		Reset();
+	}
+
+	/// <summary>Ends the game as the host does and starts it again on the same files.</summary>
+	protected string Restart()
+	{
+		host.End();
+		Reset();
+		host = new Host { imgui = host.imgui, keyboard = host.keyboard, tap = host.tap };
+		return Start();
+	}
+
+	private void Reset()
+	{
 		Environment.SetEnvironmentVariable("SOCIAL_FILE", Path.Combine(folder, "social.txt"));
 		Environment.SetEnvironmentVariable("SOCIAL_PLAYER", null);
 		PlayerPrefs.Open(Path.Combine(folder, "prefs.json"));
