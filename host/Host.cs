@@ -206,11 +206,12 @@ public class Host
 		foreach (Component c in go.components)
 		{
 			if (c is Text text)
-				yield return text.text.Replace("\r\n", " ").Replace("\n", " ") + (text.color == Color.white ? string.Empty : " (" + GUI.ColorName(text.color) + ")");
+				yield return text.text.Replace("\r\n", " ").Replace("\n", " ") + Tint(text.color);
 			else if (c is Toggle toggle)
-				yield return toggle.isOn ? "on" : "off";
+				yield return (toggle.isOn ? "on" : "off") + Tint(toggle.image.color);
 			else if (c is Slider slider)
-				yield return slider.value.ToString("0.0", CultureInfo.InvariantCulture) + "/" + slider.maxValue.ToString("0", CultureInfo.InvariantCulture);
+				yield return slider.value.ToString("0.0", CultureInfo.InvariantCulture) + "/" + slider.maxValue.ToString("0", CultureInfo.InvariantCulture)
+					+ Tint(slider.fillRect.GetComponent<Image>().color);
 			else if (c is Dropdown dropdown)
 				yield return dropdown.options[dropdown.value].text;
 			else if (c is AudioSource source && source.clip != null)
@@ -220,7 +221,8 @@ public class Host
 			else if (c is HeroManager hero)
 				yield return Hero(hero);
 			else if (c is Field field)
-				yield return "field " + field.fieldColor + (field.GetComponent<Collider>().isTrigger ? " passable" : " solid") + (field.isLocked ? " locked" : string.Empty);
+				yield return "field " + field.fieldColor + (field.GetComponent<Collider>().isTrigger ? " passable" : " solid") + (field.isLocked ? " locked" : string.Empty)
+					+ (field.GetComponent<Renderer>().sharedMaterial.color.a < 1f ? " half transparent" : string.Empty);
 			else if (c is Field_One_Way oneWay)
 				yield return "one-way field " + oneWay.fieldColor + " along " + oneWay.arrowGameObject.transform.forward + (oneWay.bCanIPass ? " open" : " closed");
 			else if (c is ColorChanger changer)
@@ -236,6 +238,11 @@ public class Host
 			else if (c is Joystick joystick)
 				yield return "joystick zone x " + joystick.touchZone.x.ToString("0", CultureInfo.InvariantCulture) + " to " + (joystick.touchZone.x + joystick.touchZone.width).ToString("0", CultureInfo.InvariantCulture) + ", position " + joystick.position;
 		}
+	}
+
+	private static string Tint(Color color)
+	{
+		return color == Color.white ? string.Empty : " (" + GUI.ColorName(color) + ")";
 	}
 
 	private static string Hero(HeroManager hero)
