@@ -1,0 +1,91 @@
+using UnityEngine;
+using Xunit;
+
+public class MovingTests : GameTest
+{
+	private string EnterFirstLevel()
+	{
+		OfflinePlayer();
+		Start();
+		return Do("click mainMenuPanel/StartGameButton", "click startGameMenuPanel/VeryEasyModeButton", "click levelsMenuPanel/LevelButton(Clone)#1");
+	}
+
+	private static Joystick Stick
+	{
+		get { return Find<Joystick>("Joystick"); }
+	}
+
+	[Fact]
+	public void TheKeyboardTurnsTheHeroAndJumpPlaysItFaster()
+	{
+		host.keyboard = true;
+		EnterFirstLevel();
+		Assert.Contains("facing (-1.0, 0.0, 0.0) moving alive", Do("axis Horizontal -1"));
+		Assert.Contains("facing (0.0, 0.0, -1.0) moving speed 1.5 alive", Do("axis Horizontal 0", "axis Vertical -1", "press Jump"));
+		Assert.Contains("facing (0.0, 0.0, -1.0) alive", Do("axis Vertical 0"));
+	}
+
+	[Fact]
+	public void AFingerOnTheJoystickTurnsTheHeroAndLiftingStopsIt()
+	{
+		EnterFirstLevel();
+		Assert.Contains("facing (1.0, 0.0, 0.0) moving alive", Do("touch 1776 234", "wait 0.1"));
+		Assert.Contains("facing (1.0, 0.0, 0.0) alive", Do("lift", "wait 0.1"));
+
+		Do("click PauseToggle", "click optionsMenuPanel/Panel/joystickButton", "click optionsMenuPanel/Panel/resumeGameButton");
+		Assert.Contains("facing (1.0, 0.0, 0.0) alive", Do("touch 1686 324", "wait 0.1"));
+		Assert.Contains("facing (0.0, 0.0, 1.0) moving alive", Do("lift", "touch 234 324", "wait 0.1"));
+	}
+
+	[Fact]
+	public void TapWalksTheHeroToTheFingerAndStopsWithinOneUnit()
+	{
+		host.tap = true;
+		EnterFirstLevel();
+		Do("touch 1460 540", "wait 0.1");
+		float x = HeroManager.Instance.transform.position.x;
+		Do("wait 0.1");
+		Assert.True(HeroManager.Instance.transform.position.x > x);
+
+		Do("wait 2");
+		float target = Camera.main.transform.position.y * Mathf.Clamp((1460f - 960f) / 540f * 0.57735f, 0f, 10f);
+		Assert.InRange(target - HeroManager.Instance.transform.position.x, 0f, 1f);
+		Assert.True(HeroManager.Instance.GetComponent<Rigidbody>().velocity.magnitude < 0.1f);
+	}
+
+	[Fact]
+	public void ATapCloserThanTheMinimumDistanceKeepsTheOldTarget()
+	{
+		host.tap = true;
+		EnterFirstLevel();
+		Do("touch 1460 540", "wait 0.3");
+		Vector3 hero = HeroManager.Instance.transform.position;
+		Do("touch " + (960f + hero.x / 17f / 0.57735f * 540f) + " 540", "wait 0.2");
+		Assert.True(HeroManager.Instance.transform.position.x > hero.x + 0.5f);
+	}
+
+	[Fact]
+	public void TheJoystickZoneIsInTheBottomCornerOfItsSide()
+	{
+		EnterFirstLevel();
+		Assert.Equal(new Rect(1506f, 54f, 360f, 360f), Stick.touchZone);
+		Game.joystickSide = JoystickSide.Left;
+		Stick.calculateSizeAndPosition();
+		Assert.Equal(new Rect(54f, 54f, 360f, 360f), Stick.touchZone);
+	}
+
+	[Fact]
+	public void TheJoystickGivesTheFingersOffsetHeldInsideItsBoundaryAndZeroOutsideItsZone()
+	{
+		EnterFirstLevel();
+		Do("touch 1776 324");
+		Assert.Equal(new Vector2(0.5f, 0.5f), Stick.position);
+
+		Stick.boundary.max = new Vector2(0.25f, 0.25f);
+		Do("touch 1865 413");
+		Assert.Equal(new Vector2(0.25f, 0.25f), Stick.position);
+
+		Do("touch 1000 300");
+		Assert.Equal(Vector2.zero, Stick.position);
+	}
+}
