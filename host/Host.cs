@@ -75,6 +75,10 @@ public class Host
 		while (Frame() && !Application.quitting)
 		{
 		}
+		// An IMGUI button acts while its frame is drawn: the next frame shows what it did.
+		while (words[0] == "click" && GUI.drawn.Count > 0 && Frame() && !Application.quitting)
+		{
+		}
 		return Screen();
 	}
 

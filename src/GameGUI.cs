@@ -174,7 +174,10 @@ public class GameGUI : MonoBehaviour
 				{
 					GameManager.Instance().thePlayer.levels[SceneManager.GetActiveScene().buildIndex].isCompleted = true;
 					
-					GameManager.Instance().reportLevelCompleteAchievement(SceneManager.GetActiveScene().buildIndex);
+					if(!GameManager.Instance().isUserLocal)
+					{
+						GameManager.Instance().reportLevelCompleteAchievement(SceneManager.GetActiveScene().buildIndex);
+					}
 				}
 				
 				GameManager.Instance().thePlayer.levels[SceneManager.GetActiveScene().buildIndex].isCurrent = false;

@@ -26,6 +26,12 @@ public class MainMenu : MonoBehaviour {
 	//-------------------------------------------------------//
 	//-------------------------------------------------------//
 	
+	// Saved progress and the first-time state reach the menu before it is drawn.
+	void Awake () {
+		Database.Instance().Init();
+		GameManager.Instance().Init();
+	}
+
 	// Use this for initialization
 	void Start () {
 		_color = new Color(100, 100, 100, 0.5f);
@@ -163,6 +169,7 @@ public class MainMenu : MonoBehaviour {
 		}
 
 		if(GameManager.Instance().isFirstTimeUser && GameManager.Instance().isUserLocal) {
+			showFirstTimeUserModalWindow();
 		}
 
 		// This window is drawn last, so while syncing with Google Play it sits over both the menu
@@ -552,6 +559,17 @@ public class MainMenu : MonoBehaviour {
 				}
 
 				if(GUILayout.Button(_level.name)) {
+					if(_level.isCompleted) {
+						replayLevel(i);
+					}
+
+					if(_level.isCurrent) {
+						startLevel(i);
+					}
+
+					if(!_level.isCompleted && !_level.isCurrent) {
+						playNotAvailable();
+					}
 				}
 			}
 			GUILayout.EndHorizontal();

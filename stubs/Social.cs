@@ -164,6 +164,11 @@ namespace UnityEngine.SocialPlatforms
 
 		public void ShowLeaderboardUI()
 		{
+			if (!user.authenticated)
+			{
+				Console.WriteLine("Not signed in.");
+				return;
+			}
 			Console.WriteLine("Leaderboards of " + user.id + ":");
 			foreach (Entry score in Rows("score").Where(s => s.userID == user.id))
 				Console.WriteLine("  " + score.id + ": " + score.value);
@@ -171,6 +176,11 @@ namespace UnityEngine.SocialPlatforms
 
 		public void ShowAchievementsUI()
 		{
+			if (!user.authenticated)
+			{
+				Console.WriteLine("Not signed in.");
+				return;
+			}
 			Console.WriteLine("Achievements of " + user.id + ":");
 			foreach (Entry achievement in Rows("achievement").Where(a => a.userID == user.id))
 				Console.WriteLine("  " + Descriptions().Where(d => d.id == achievement.id).Select(d => d.title).FirstOrDefault()
