@@ -14,13 +14,13 @@ namespace UnityEngine
 		public static float deltaTime { get; internal set; }
 		public static float time { get; internal set; }
 		public static float timeScale { get; set; } = 1f;
-		public static float fixedDeltaTime { get; set; } = 0.02f;
+		public static float fixedDeltaTime { get; } = 0.02f;
 	}
 
 	public static class Screen
 	{
-		public static int width { get; internal set; } = 1920;
-		public static int height { get; internal set; } = 1080;
+		public static int width { get; } = 1920;
+		public static int height { get; } = 1080;
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }

@@ -99,6 +99,23 @@ public abstract class GameTest
 		PlayerPrefs.SetString("local", GameManager.PlayerDataSerializeToBase64String(player));
 	}
 
+	/// <summary>What the action prints to standard output.</summary>
+	protected static string Printed(Action action)
+	{
+		TextWriter console = Console.Out;
+		var printed = new StringWriter();
+		Console.SetOut(printed);
+		try
+		{
+			action();
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+		return printed.ToString();
+	}
+
 	protected static T Find<T>(string name)
 	{
 		return GameObject.Find(name).GetComponent<T>();

@@ -77,18 +77,8 @@ public class ImguiTests : GameTest
 	{
 		OfflinePlayer();
 		Start();
-		TextWriter console = Console.Out;
-		var printed = new StringWriter();
-		Console.SetOut(printed);
-		try
-		{
-			Do("click Leaderboards", "click Achievements");
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
-		Assert.Equal("Not signed in." + Environment.NewLine + "Not signed in." + Environment.NewLine, printed.ToString());
+		Assert.Equal("Not signed in." + Environment.NewLine + "Not signed in." + Environment.NewLine,
+			Printed(() => Do("click Leaderboards", "click Achievements")));
 	}
 
 	[Fact]

@@ -18,22 +18,6 @@ public class OnlineTests : GameTest
 		return Local.Read().FirstOrDefault(r => r[1] == kind && r[2] == id);
 	}
 
-	private static string Printed(Action action)
-	{
-		TextWriter console = Console.Out;
-		var printed = new StringWriter();
-		Console.SetOut(printed);
-		try
-		{
-			action();
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
-		return printed.ToString();
-	}
-
 	[Fact]
 	public void OnlineShowsTheSynchronisingPanelUntilThePlayerIsSignedIn()
 	{
