@@ -128,6 +128,11 @@ namespace UnityEngine.SocialPlatforms
 				.ToArray();
 		}
 
+		private static string Title(IEnumerable<Entry> descriptions, string achievementID)
+		{
+			return descriptions.Where(d => d.id == achievementID).Select(d => d.title).FirstOrDefault();
+		}
+
 		public ILocalUser localUser
 		{
 			get { return user; }
@@ -148,7 +153,7 @@ namespace UnityEngine.SocialPlatforms
 		public void ReportProgress(string achievementID, double progress, Action<bool> callback)
 		{
 			if (user.authenticated && Keep("achievement", achievementID, progress) < 100.0 && progress >= 100.0 && showBanner)
-				Console.WriteLine("Achievement unlocked: " + Descriptions().Where(d => d.id == achievementID).Select(d => d.title).FirstOrDefault());
+				Console.WriteLine("Achievement unlocked: " + Title(Descriptions(), achievementID));
 			Engine.Later(() => callback(user.authenticated));
 		}
 
@@ -182,9 +187,9 @@ namespace UnityEngine.SocialPlatforms
 				return;
 			}
 			Console.WriteLine("Achievements of " + user.id + ":");
+			Entry[] descriptions = Descriptions();
 			foreach (Entry achievement in Rows("achievement").Where(a => a.userID == user.id))
-				Console.WriteLine("  " + Descriptions().Where(d => d.id == achievement.id).Select(d => d.title).FirstOrDefault()
-					+ ": " + achievement.percentCompleted + "%");
+				Console.WriteLine("  " + Title(descriptions, achievement.id) + ": " + achievement.percentCompleted + "%");
 		}
 	}
 }
