@@ -42,6 +42,7 @@ public class GameGUI : MonoBehaviour
 	{
 		GameManager.Instance().Init();
 		GameManager.Instance()._gameState = GameState.Playing;
+		GameManager.Instance().isRemainingTimeAlmostUp = false;
 
 		// The countdown restarts from the inspector value each time the scene loads. If
 		// timeForLevel is zero, the half-time check passes at once and the game ends on the first

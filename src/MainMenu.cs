@@ -30,6 +30,12 @@ public class MainMenu : MonoBehaviour {
 	void Awake () {
 		Database.Instance().Init();
 		GameManager.Instance().Init();
+		// This menu offers no choice of connection mode, so a new player plays offline.
+		if(GameManager.Instance().connectionMode == ConnectionMode.NotSet) {
+			GameManager.Instance().connectionMode = ConnectionMode.Offline;
+			GameManager.Instance().savePlayerSettings(false);
+			GameManager.Instance().Init();
+		}
 	}
 
 	// Use this for initialization

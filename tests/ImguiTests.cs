@@ -59,9 +59,8 @@ public class ImguiTests : GameTest
 	}
 
 	[Fact]
-	public void AFirstTimeOfflinePlayerIsWelcomedAndOkSignsIn()
+	public void ANewPlayerIsWelcomedAndOkSignsIn()
 	{
-		PlayerPrefs.SetInt("connectionMode", (int)ConnectionMode.Offline);
 		string screen = Start();
 		Assert.Contains("window: Welcome to", screen);
 		screen = Do("click OK");
@@ -90,6 +89,9 @@ public class ImguiTests : GameTest
 		Assert.Contains("label: Time is Almost Up, Hurry up!", screen);
 		Assert.Contains("sounds: timeIsUp", screen);
 		Assert.DoesNotContain("Time is Almost Up", Do("wait 2"));
+		Do("click pause", "click Restart Game");
+		Assert.DoesNotContain("Time is Almost Up", Do("wait 14"));
+		Assert.Contains("label: Time is Almost Up, Hurry up!", Do("wait 1"));
 	}
 
 	[Fact]
