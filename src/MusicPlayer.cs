@@ -128,7 +128,12 @@ public class MusicPlayer : MonoBehaviour {
 	}
 
 	void ResumePlay() {
-		audioSource.Play ();
+		// A start with music off gave the source no song yet, so the playlist starts from here.
+		if (audioSource.clip == null) {
+			RestartPlay ();
+		} else {
+			audioSource.Play ();
+		}
 	}
 
 	void Pause() {

@@ -176,8 +176,11 @@ namespace UnityEngine
 		public AudioClip clip { get; set; }
 		public bool isPlaying { get; private set; }
 
+		/// <summary>With no clip, plays nothing, as the engine does.</summary>
 		public void Play()
 		{
+			if (clip == null)
+				return;
 			isPlaying = true;
 			played.Add(clip.name);
 		}

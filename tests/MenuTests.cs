@@ -115,6 +115,16 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
+	public void MusicTurnedOnAfterAStartWithMusicOffPlaysThePlaylist()
+	{
+		OfflinePlayer();
+		PlayerPrefs.SetInt("musicEnabled", 0);
+		Assert.DoesNotContain("MusicPlayer:", Start());
+		string screen = Do("click mainMenuPanel/OptionsButton", "click optionsMenuPanel/MusicButton");
+		Assert.Matches("MusicPlayer: music song[123] playing", screen);
+	}
+
+	[Fact]
 	public void MusicPlaysFromThePlaylistTheHeroWavesAndTheConsoleShowsTheLog()
 	{
 		OfflinePlayer();
