@@ -82,7 +82,7 @@ public class Host
 		return Screen();
 	}
 
-	/// <summary>One frame: Start, FixedUpdate at its fixed step, Update, coroutines, the services' answers, OnGUI; then a scene asked for.</summary>
+	/// <summary>One frame: Start, FixedUpdate at its fixed step, Update, root motion, coroutines, the services' answers, OnGUI; then a scene asked for.</summary>
 	public bool Frame()
 	{
 		Engine.frameCount++;
@@ -100,6 +100,7 @@ public class Host
 		}
 		Time.deltaTime = dt;
 		Engine.Broadcast("Update");
+		Engine.Animate(dt);
 		Engine.StepCoroutines();
 		Engine.RunAnswers();
 		GUI.drawn.Clear();

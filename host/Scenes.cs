@@ -152,6 +152,7 @@ public static class Scenes
 		GameObject joystick = Make("Joystick", null, typeof(Joystick));
 		joystick.tag = "SingleJoystick";
 		GameObject hero = Make("Hero", null, typeof(Animator), typeof(CapsuleCollider), typeof(Rigidbody), typeof(HeroManager));
+		hero.GetComponent<Animator>().stateSpeeds["Moving"] = 3f;
 		Make("Body", hero.transform, typeof(Renderer));
 		if (host.tap)
 		{

@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine's built-in components and assets: Camera, Renderer, Material,
-// colliders, Rigidbody, Physics (a floor at y = 0 and no more), Animator, audio, textures,
-// Gizmos and the script attributes.
+// colliders, Rigidbody, Physics (a floor at y = 0 and no more), Animator (with root motion),
+// audio, textures, Gizmos and the script attributes.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -108,11 +108,13 @@ namespace UnityEngine
 	/// <summary>
 	/// Parameters, speed and the current state. A bool that turns true plays the state of that
 	/// name once, for its length, when the host gave one; otherwise the default state plays.
+	/// While a state's bool is on, a speed the host gave it moves the object along its forward.
 	/// </summary>
 	public class Animator : Behaviour
 	{
 		internal Dictionary<string, bool> bools = new Dictionary<string, bool>();
 		internal Dictionary<string, float> stateLengths = new Dictionary<string, float>();
+		internal Dictionary<string, float> stateSpeeds = new Dictionary<string, float>();
 		internal string defaultState = "Idle";
 		private string playing;
 		private float playingUntil;
@@ -155,6 +157,13 @@ namespace UnityEngine
 		public bool IsInTransition(int layerIndex)
 		{
 			return false;
+		}
+
+		internal void Move(float step)
+		{
+			foreach (KeyValuePair<string, float> state in stateSpeeds)
+				if (GetBool(state.Key))
+					transform.position += transform.forward * (state.Value * speed * step);
 		}
 	}
 

@@ -15,26 +15,47 @@ public class MovingTests : GameTest
 		get { return Find<Joystick>("Joystick"); }
 	}
 
-	[Fact]
-	public void TheKeyboardTurnsTheHeroAndJumpPlaysItFaster()
+	private static Vector3 HeroAt
 	{
-		host.keyboard = true;
-		EnterFirstLevel();
-		Assert.Contains("facing (-1.0, 0.0, 0.0) moving alive", Do("axis Horizontal -1"));
-		Assert.Contains("facing (0.0, 0.0, -1.0) moving speed 1.5 alive", Do("axis Horizontal 0", "axis Vertical -1", "press Jump"));
-		Assert.Contains("facing (0.0, 0.0, -1.0) alive", Do("axis Vertical 0"));
+		get { return HeroManager.Instance.transform.position; }
 	}
 
 	[Fact]
-	public void AFingerOnTheJoystickTurnsTheHeroAndLiftingStopsIt()
+	public void TheKeyboardWalksTheHeroAndJumpWalksItFaster()
+	{
+		host.keyboard = true;
+		EnterFirstLevel();
+		Assert.Contains("facing (-1.0, 0.0, 0.0) moving alive", Do("axis Horizontal -1", "wait 1"));
+		Assert.InRange(HeroAt.x, -4f, -2f);
+		Assert.Contains("facing (0.0, 0.0, -1.0) alive", Do("axis Horizontal 0", "axis Vertical -1", "axis Vertical 0"));
+		Vector3 stopped = HeroAt;
+		Do("wait 1");
+		Assert.Equal(stopped, HeroAt);
+
+		Do("axis Vertical -1");
+		float z = HeroAt.z;
+		Assert.Contains("moving speed 1.5 alive", Do("press Jump"));
+		float jumping = z - HeroAt.z;
+		z = HeroAt.z;
+		Do("wait 0.02");
+		Assert.Equal(1.5f, jumping / (z - HeroAt.z), 3);
+	}
+
+	[Fact]
+	public void AFingerOnTheJoystickWalksTheHeroItsWayAndOutsideItsZoneNot()
 	{
 		EnterFirstLevel();
-		Assert.Contains("facing (1.0, 0.0, 0.0) moving alive", Do("touch 1776 234", "wait 0.1"));
+		Assert.Contains("facing (1.0, 0.0, 0.0) moving alive", Do("touch 1776 234", "wait 1"));
+		Assert.InRange(HeroAt.x, 2f, 4f);
 		Assert.Contains("facing (1.0, 0.0, 0.0) alive", Do("lift", "wait 0.1"));
+		Vector3 stopped = HeroAt;
+		Do("touch 1000 300", "wait 1");
+		Assert.Equal(stopped, HeroAt);
 
-		Do("click PauseToggle", "click optionsMenuPanel/Panel/joystickButton", "click optionsMenuPanel/Panel/resumeGameButton");
+		Do("lift", "click PauseToggle", "click optionsMenuPanel/Panel/joystickButton", "click optionsMenuPanel/Panel/resumeGameButton");
 		Assert.Contains("facing (1.0, 0.0, 0.0) alive", Do("touch 1686 324", "wait 0.1"));
 		Assert.Contains("facing (0.0, 0.0, 1.0) moving alive", Do("lift", "touch 234 324", "wait 0.1"));
+		Assert.True(HeroAt.z > stopped.z);
 	}
 
 	[Fact]
@@ -51,6 +72,18 @@ public class MovingTests : GameTest
 		float target = Camera.main.transform.position.y * Mathf.Clamp((1460f - 960f) / 540f * 0.57735f, 0f, 10f);
 		Assert.InRange(target - HeroManager.Instance.transform.position.x, 0f, 1f);
 		Assert.True(HeroManager.Instance.GetComponent<Rigidbody>().velocity.magnitude < 0.1f);
+	}
+
+	[Fact]
+	public void AHeroTappedOnStopsSoonAfterTheFingerIsLifted()
+	{
+		host.tap = true;
+		EnterFirstLevel();
+		Do("touch 1460 540", "wait 0.3", "lift");
+		float x = HeroAt.x;
+		Do("wait 3");
+		Assert.InRange(HeroAt.x - x, 0f, 3f);
+		Assert.Equal(Vector3.zero, HeroManager.Instance.GetComponent<Rigidbody>().velocity);
 	}
 
 	[Fact]
