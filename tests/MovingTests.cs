@@ -64,13 +64,13 @@ public class MovingTests : GameTest
 		host.tap = true;
 		EnterFirstLevel();
 		Do("touch 1460 540", "wait 0.1");
-		float x = HeroManager.Instance.transform.position.x;
+		float x = HeroAt.x;
 		Do("wait 0.1");
-		Assert.True(HeroManager.Instance.transform.position.x > x);
+		Assert.True(HeroAt.x > x);
 
 		Do("wait 2");
 		float target = Camera.main.transform.position.y * Mathf.Clamp((1460f - 960f) / 540f * 0.57735f, 0f, 10f);
-		Assert.InRange(target - HeroManager.Instance.transform.position.x, 0f, 1f);
+		Assert.InRange(target - HeroAt.x, 0f, 1f);
 		Assert.True(HeroManager.Instance.GetComponent<Rigidbody>().velocity.magnitude < 0.1f);
 	}
 
@@ -92,9 +92,9 @@ public class MovingTests : GameTest
 		host.tap = true;
 		EnterFirstLevel();
 		Do("touch 1460 540", "wait 0.3");
-		Vector3 hero = HeroManager.Instance.transform.position;
+		Vector3 hero = HeroAt;
 		Do("touch " + (960f + hero.x / 17f / 0.57735f * 540f) + " 540", "wait 0.2");
-		Assert.True(HeroManager.Instance.transform.position.x > hero.x + 0.5f);
+		Assert.True(HeroAt.x > hero.x + 0.5f);
 	}
 
 	[Fact]
