@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 
 /// <summary>
 /// Holds the translation table for every language in one static dictionary shared by all instances.
@@ -128,16 +129,19 @@ public class Database: ScriptableObject{
 		// Expects a TextAsset named "translations" in a Resources folder; if it is absent the cast
 		// gives null and the next line throws.
 		TextAsset translationsAsset =  Resources.Load("translations") as TextAsset;
-		// Splits only on '\n', so files saved with CRLF endings keep a trailing '\r' on the last
-		// column of each row.
-		string[] lines = translationsAsset.text.Split("\n"[0]);
+		// Splits on '\r' and '\n' and drops the empty lines, so LF and CRLF files and a trailing
+		// newline all read the same.
+		string[] lines = translationsAsset.text.Split(new char[]{'\r','\n'}, StringSplitOptions.RemoveEmptyEntries);
 		
-		// Starts at 1 to skip the header row; a trailing empty line produces one field and throws
-		// IndexOutOfRangeException at words[1].
+		// Starts at 1 to skip the header row.
 		for(int i=1 ; i < lines.Length ; i++){
-			// Plain comma split with no quoting, so a comma inside any text shifts every later
-			// column; every row needs all seven columns.
-			string[] words = lines[i].Split(","[0]); //Key,English,Greek,German,Spanish,French,Russian
+			// Splits on the commas outside quotes; a text with a comma comes in quotes, with any
+			// quote in it doubled. Every row needs all seven columns.
+			string[] words = Regex.Split(lines[i], ",(?=(?:[^\"]*\"[^\"]*\")*[^\"]*$)"); //Key,English,Greek,German,Spanish,French,Russian
+			for(int w=0 ; w < words.Length ; w++){
+				if(words[w].StartsWith("\""))
+					words[w] = words[w].Substring(1, words[w].Length - 2).Replace("\"\"", "\"");
+			}
 			
 			// The CSV stores line breaks as the two characters backslash and n; they become real
 			// newlines here.

@@ -57,6 +57,7 @@ public class GameCenterIntegration : ScriptableObject {
 	public IAchievement[] achievementsFromGameCenter;
 	public IAchievementDescription[] achievementDescriptionsFromGameCenter;
 	public List<IScore[]> scoresForAllLevels = new List<IScore[]>();
+	private int pendingScores = 0;
 
 	
 	// This function gets called when Authenticate completes
@@ -136,6 +137,7 @@ public class GameCenterIntegration : ScriptableObject {
 					GameManager.Instance().isLoadingScoresFromGameCenter = true;
 					if (item.iosLeaderboardID != string.Empty)
 					{
+						pendingScores++;
 						Social.LoadScores(item.iosLeaderboardID, ProcessLoadedScores);
 					}
 				}
@@ -158,6 +160,7 @@ public class GameCenterIntegration : ScriptableObject {
 					GameManager.Instance().isLoadingScoresFromGameCenter = true;
 					if (item.iosLeaderboardID != string.Empty)
 					{
+						pendingScores++;
 						Social.LoadScores(item.iosLeaderboardID, ProcessLoadedScores);
 					}
 				}
@@ -177,9 +180,10 @@ public class GameCenterIntegration : ScriptableObject {
 		else {
 			Debug.Log ("Got " + scores.Length + " scores");
 			scoresForAllLevels.Add(scores);
+			processScoresForAllLevels();
 		}
 
-		GameManager.Instance().isLoadingScoresFromGameCenter = false;
+		GameManager.Instance().isLoadingScoresFromGameCenter = --pendingScores > 0;
 	}
 
 	void processScoresForAllLevels()
@@ -300,7 +304,9 @@ public class GameCenterIntegration : ScriptableObject {
 		if (GameManager.Instance().isUserLocal)
 			return;
 		
+#if (UNITY_STANDALONE || UNITY_IOS || UNITY_TVOS || UNITY_EDITOR)
 		GameCenterPlatform.ShowDefaultAchievementCompletionBanner(true);
+#endif
 		
 		Social.ReportProgress (achievementID, progress, (bool result) => {
 			if (result) 
@@ -334,7 +340,7 @@ public class GameCenterIntegration : ScriptableObject {
 	{
 		if (!achievementAlreadyEarned(achievementID))
 		{
-			foreach (var item in achievementDescriptionsFromGameCenter)
+			foreach (var item in achievementDescriptionsFromGameCenter ?? new IAchievementDescription[0])
 			{
 				if (item.id == achievementID)
 				{
@@ -377,9 +383,11 @@ public class GameCenterIntegration : ScriptableObject {
 	}
 	
 	public void ResetAllAchievements() {
+#if (UNITY_STANDALONE || UNITY_IOS || UNITY_TVOS || UNITY_EDITOR)
 		GameCenterPlatform.ResetAllAchievements (resetResult => {
 			Debug.Log (resetResult ? "Reset done." : "Reset failed.");
 		});
+#endif
 	}
 	
 	public List<string> messages = new List<string>();

@@ -36,6 +36,7 @@ public static GooglePlayIntegration Instance() {
 	public EarnedAchievementDescriptionFromGooglePlay 				earnedAchievementDescription = new EarnedAchievementDescriptionFromGooglePlay();
 
     public System.Collections.Generic.List<IScore[]> 				scoresForAllLevels = new System.Collections.Generic.List<IScore[]>();
+	private int 													pendingScores;
 
     public System.Collections.Generic.List<string> 					messages 	= new System.Collections.Generic.List<string>();
 
@@ -147,17 +148,15 @@ public static GooglePlayIntegration Instance() {
 			if(!GameManager.Instance().isUserLocal){					// second check if user is not local then get points for all levels
 				foreach (Level level in GameManager.Instance().thePlayer.levels)
 				{
-					// Each score callback clears this flag, so it turns false after the first
-					// callback returns, not the last.
+					// The flag turns false when the last score callback returns.
 					GameManager.Instance().isLoadingScoresFromGameCenter = true;
 					if(level.androidLeaderboardID != string.Empty){
+						pendingScores++;
 						Social.LoadScores (level.androidLeaderboardID, ProcessLoadedScores);
 					}
 				}
 
 				GameManager.Instance().isLoadingAchievementsFromGameCenter 	= true;
-				// Scores are applied only when this callback runs, so only score arrays received
-				// before then reach the levels.
 				Social.LoadAchievements (ProcessLoadedAchievements);
 			}
 		}
@@ -169,6 +168,7 @@ public static GooglePlayIntegration Instance() {
 				{
 					GameManager.Instance().isLoadingScoresFromGameCenter = true;
 					if(level.androidLeaderboardID != string.Empty){
+						pendingScores++;
 						Social.LoadScores (level.androidLeaderboardID, ProcessLoadedScores);
 					}
 				}
@@ -182,7 +182,7 @@ public static GooglePlayIntegration Instance() {
 	}
 
 	/// <summary>
-	/// An empty array is logged and dropped. Others are queued for processScoresForAllLevels.
+	/// An empty array is logged and dropped. Others are queued and applied to the levels at once.
 	/// </summary>
 	void ProcessLoadedScores (IScore[] scores) {
 		if (scores.Length == 0) {
@@ -191,9 +191,10 @@ public static GooglePlayIntegration Instance() {
             MyDebug.Instance().Log ("Got " + scores.Length + " scores");
 
             scoresForAllLevels.Add(scores);
+            processScoresForAllLevels();
 		}
 
-		GameManager.Instance().isLoadingScoresFromGameCenter 	= false;
+		GameManager.Instance().isLoadingScoresFromGameCenter 	= --pendingScores > 0;
 	}
 
 	/// <summary>
@@ -352,7 +353,7 @@ public static GooglePlayIntegration Instance() {
 
 		if(!achievementAlreadyEarned(achievementID))
 		{
-			foreach (IAchievementDescription achievementDescription in achievementDescriptionsFromGooglePlay) {
+			foreach (IAchievementDescription achievementDescription in achievementDescriptionsFromGooglePlay ?? new IAchievementDescription[0]) {
 				if(achievementDescription.id == achievementID){
 					earnedAchievementDescription.image 	= achievementDescription.image;
 					earnedAchievementDescription.title		= achievementDescription.title;

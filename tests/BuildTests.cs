@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
+using System.Diagnostics;
 using System.Globalization;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -30,6 +32,49 @@ public class BuildTests : GameTest
 	}
 
 	[Fact]
+	public void TranslationsSavedWithWindowsLineEndingsStillFallBackToEnglish()
+	{
+		string file = Path.Combine(AppContext.BaseDirectory, "Resources", "translations.csv");
+		string text = File.ReadAllText(file);
+		try
+		{
+			File.WriteAllText(file, text.Replace("\n", "\r\n"));
+			PlayerPrefs.SetInt("language", (int)GameLanguage.Russian);
+			Database.Instance().Init();
+			Assert.Equal("Start Game", Database.Instance().GetTranslatedOrDefaultText("StartGame"));
+		}
+		finally
+		{
+			File.WriteAllText(file, text);
+		}
+	}
+
+	[Fact]
+	public void TheScriptsAlsoBuildForAndroid()
+	{
+		string root = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "..", "..", "..", ".."));
+		string copy = Path.Combine(folder, "android");
+		foreach (string project in new[] { "src", "stubs" })
+			foreach (string file in Directory.GetFiles(Path.Combine(root, project), "*", SearchOption.AllDirectories))
+			{
+				string name = Path.GetRelativePath(root, file);
+				if (name.Contains("/bin/") || name.Contains("/obj/"))
+					continue;
+				Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(copy, name)));
+				File.Copy(file, Path.Combine(copy, name));
+			}
+		var start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true };
+		foreach (string argument in new[] { "build", Path.Combine(copy, "src"), "-p:DefineConstants=UNITY_ANDROID" })
+			start.ArgumentList.Add(argument);
+		using (var build = Process.Start(start))
+		{
+			string output = build.StandardOutput.ReadToEnd();
+			build.WaitForExit();
+			Assert.True(build.ExitCode == 0, output);
+		}
+	}
+
+	[Fact]
 	public void PlayerProgressSavedThroughPlayerPrefsIsLoadedOnTheNextInit()
 	{
 		Game.connectionMode = ConnectionMode.Offline;
@@ -39,7 +84,7 @@ public class BuildTests : GameTest
 		Game.savePlayerSettings(true);
 
 		Game.thePlayer = new ThePlayer();
-		PlayerPrefs.Open(System.IO.Path.Combine(folder, "prefs.json"));
+		PlayerPrefs.Open(Path.Combine(folder, "prefs.json"));
 		Game.Init();
 
 		Assert.Equal(4, Game.thePlayer.lives);

@@ -30,7 +30,7 @@ public class LevelTests : GameTest
 		Assert.Contains("EnergySlider: 20.0/30", Do("wait 10"));
 
 		screen = Do("wait 5.1");
-		Assert.Contains("TimeAlmostUpText: Ο χρόνος εξαντλείται", screen);
+		Assert.Contains("TimeAlmostUpText: Ο χρόνος εξαντλείται, βιαστείτε!\n", screen);
 		Assert.Contains("sounds: timeIsUp", screen);
 		Assert.DoesNotContain("TimeAlmostUpText", Do("wait 2"));
 

@@ -13,6 +13,14 @@ public class OnlineTests : GameTest
 		return Do("click connectionModePanel/Panel/onlineButton", "click onlineModePanel/Panel/OKButton");
 	}
 
+	/// <summary>After sign-in, the service answers the achievements before the scores.</summary>
+	private void AnswerAchievementsFirst()
+	{
+		for (int i = 0; i < Engine.AnswerDelayFrames && Engine.answers.Count < 2; i++)
+			host.Frame();
+		Engine.answers.Reverse();
+	}
+
 	private static string[] Stored(string kind, string id)
 	{
 		return Local.Read().FirstOrDefault(r => r[1] == kind && r[2] == id);
@@ -77,6 +85,16 @@ public class OnlineTests : GameTest
 	}
 
 	[Fact]
+	public void ScoresThatComeAfterTheAchievementsStillReachTheLevels()
+	{
+		File.WriteAllLines(Environment.GetEnvironmentVariable("SOCIAL_FILE"), new[] { "player1\tscore\tANDROID_LEADERBOARD_ID_01\t250" });
+		GoOnline();
+		AnswerAchievementsFirst();
+		Do("wait 1");
+		Assert.Equal(250, Game.thePlayer.levels[1].high_score);
+	}
+
+	[Fact]
 	public void LeaderboardsAndAchievementsShowThePlayersLists()
 	{
 		File.WriteAllLines(Environment.GetEnvironmentVariable("SOCIAL_FILE"), new[]
@@ -108,6 +126,8 @@ public class OnlineTests : GameTest
 		Game.reportHighScoreForLevel(100, 1);
 		GooglePlayIntegration.Instance().ReportAchievement("ANDROID_ACHIEVEMENT_ID_01", 100);
 		GameCenterIntegration.Instance().ReportScore(100, "very_easy_level_01");
+		GooglePlayIntegration.Instance().getAchievementDescriptionAndReport("ANDROID_ACHIEVEMENT_ID_01", 100);
+		GameCenterIntegration.Instance().getAchievementDescriptionAndReport("very_easy_level_01_complete", 100);
 		Assert.Empty(Local.Read());
 	}
 
@@ -122,6 +142,7 @@ public class OnlineTests : GameTest
 		GameCenterIntegration center = GameCenterIntegration.Instance();
 		center.Init();
 		Assert.True(Game.isLoadingFromGameCenter);
+		AnswerAchievementsFirst();
 		Do("wait 1");
 		Assert.False(Game.isLoadingFromGameCenter);
 		Assert.False(Game.isUserLocal);
