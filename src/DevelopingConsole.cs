@@ -20,9 +20,11 @@ public class DevelopingConsole : MonoBehaviour {
 
 	// Use this for initialization
 	void Awake () {
-		// Subscribes in Awake with no matching unsubscribe, so the delegate keeps referring to
-		// this component after it is destroyed.
+		// Subscribes in Awake; OnDestroy unsubscribes, so the logger lets go of this component.
 		MyDebug.Instance().onLog+=new MyDebug.OnLogDelegate(showLogMessage);
+	}
+	void OnDestroy () {
+		MyDebug.Instance().onLog-=new MyDebug.OnLogDelegate(showLogMessage);
 	}
 	void Start () {
 	

@@ -312,9 +312,10 @@ public class GameGUI : MonoBehaviour
 		    GameManager.Instance()._gameState == GameState.Ended ||
 		    GameManager.Instance()._gameState == GameState.LoadingNextLevel)
 		{
-			// This button also appears while Ended or LoadingNextLevel. Pressing it there sets the
-			// state back to Playing.
-			if (GUI.Button(new Rect(Screen.width - resumeButtonWidth - 5, 5, resumeButtonWidth, resumeButtonHeight), string.Empty, resumeButtonStyle))
+			// This button also appears while Ended or LoadingNextLevel, but it resumes only a paused
+			// game, so the tally and the loading of the next level go on.
+			if (GUI.Button(new Rect(Screen.width - resumeButtonWidth - 5, 5, resumeButtonWidth, resumeButtonHeight), string.Empty, resumeButtonStyle) &&
+			    GameManager.Instance()._gameState == GameState.Paused)
 			{
 				GameManager.Instance()._gameState = GameState.Playing;
 				Time.timeScale = 1;

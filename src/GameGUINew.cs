@@ -22,6 +22,9 @@ public class GameGUINew : MonoBehaviour
 	public float timeForLevel;
 
 	public System.Collections.Generic.List<GameObject> livesList = new System.Collections.Generic.List<GameObject>();
+
+	// The state that pausing left, so resuming goes back to the tally or the loading it stopped.
+	private GameState stateBeforePause = GameState.Playing;
 	
 	/// <summary>
 	/// GameManager must subscribe to the colour event and be initialised before the level timer is
@@ -35,6 +38,11 @@ public class GameGUINew : MonoBehaviour
 		GameManager.Instance()._gameState = GameState.Playing; 
 		GameManager.Instance().isRemainingTimeAlmostUp = false;
 		GameManager.Instance().remainingTime = timeForLevel;
+	}
+
+	void OnDestroy()
+	{
+		GameManager.Instance().onHeroColorChanged -= HeroColorChanged;
 	}
 
 	// Use this for initialization
@@ -332,13 +340,14 @@ public class GameGUINew : MonoBehaviour
 	{
 		if (isOn) 
 		{
+			stateBeforePause = GameManager.Instance()._gameState;
 			GameManager.Instance()._gameState = GameState.Paused;
 			Time.timeScale = 0;				
 			ShowOptionsMenu();
 		} 
 		else 
 		{
-			GameManager.Instance()._gameState = GameState.Playing;
+			GameManager.Instance()._gameState = stateBeforePause;
 			Time.timeScale = 1;				
 		}
 	}
@@ -396,7 +405,7 @@ public class GameGUINew : MonoBehaviour
 	
 	public void resumeGame()
 	{		
-		GameManager.Instance()._gameState = GameState.Playing;
+		GameManager.Instance()._gameState = stateBeforePause;
 		Time.timeScale = 1;			
 		pauseGameToggle.isOn = false;
 		optionsMenuPanel.SetActive (false);

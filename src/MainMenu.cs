@@ -126,7 +126,7 @@ public class MainMenu : MonoBehaviour {
 		// TITLE --------------------- //
 		//-------------------------- //
 		GUI.color = _color;
-		_color.a = Mathf.Cos(Time.deltaTime * 30f);
+		_color.a = Mathf.Cos(Time.time * 30f);
 		GUI.Label(new Rect(0, 0, Screen.width, titleStyle.fixedHeight), titleTexture);
 		GUI.color = Color.white;
 		//-------------------------- //

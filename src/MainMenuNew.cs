@@ -50,6 +50,11 @@ public class MainMenuNew : MonoBehaviour
 		GameManager.Instance().Init();
 	}
 
+	void OnDestroy()
+	{
+		GameManager.Instance().loadingFromDelegate -= ShowHideLoadingFromPanel;
+	}
+
 	// Use this for initialization
 	void Start()
 	{

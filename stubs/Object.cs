@@ -169,7 +169,11 @@ namespace UnityEngine
 		{
 			destroyed = true;
 			foreach (Component c in components)
+			{
 				c.destroyed = true;
+				if (c is MonoBehaviour mb && mb.awoken)
+					Engine.Send(mb, "OnDestroy");
+			}
 			foreach (Transform child in transform.children.ToList())
 				child.gameObject.MarkDestroyed();
 		}

@@ -137,7 +137,7 @@ public class ImguiTests : GameTest
 		string screen;
 		try
 		{
-			screen = Do("walk Exit", "wait 1");
+			screen = Do("walk Exit", "click resume", "wait 1");
 			Assert.Matches("label: Score: [1-9][0-9]*", screen);
 			screen = Do("wait 4");
 		}

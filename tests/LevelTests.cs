@@ -178,7 +178,9 @@ public class LevelTests : GameTest
 	{
 		OfflinePlayer(p => p.levels[1].high_score = 5);
 		EnterFirstLevel();
-		string screen = Do("walk Exit", "wait 1");
+		Do("walk Exit", "click PauseToggle");
+		Assert.Equal(GameState.Paused, Game._gameState);
+		string screen = Do("click optionsMenuPanel/Panel/resumeGameButton", "wait 1");
 		Assert.Matches("ScoreText: Score: [1-9][0-9]*", screen);
 		screen = Do("wait 4");
 		Assert.StartsWith("scene 2", screen);
