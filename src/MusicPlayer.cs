@@ -9,7 +9,7 @@ using System.Collections.Generic;
 public class MusicPlayer : MonoBehaviour {
 
 	private AudioSource audioSource;
-	public MusicPlayer Instance;
+	public static MusicPlayer Instance;
 
 	public List<AudioClip> Playlist;
 
@@ -24,11 +24,15 @@ public class MusicPlayer : MonoBehaviour {
 	private float currentSongProgress;
 
 	void Awake() {
-		// Kept across scene loads so the music carries on between levels.
+		// Kept across scene loads so the music carries on between levels; the copy that a reloaded
+		// scene brings is destroyed, so only one player plays.
 		DontDestroyOnLoad (this);
 
 		if (Instance == null) {
 			Instance = this;
+		} else {
+			Destroy (gameObject);
+			return;
 		}
 
 		Songs = new List<Song>();
@@ -99,11 +103,11 @@ public class MusicPlayer : MonoBehaviour {
 			}
 		}
 
-		// Unpaused with music on resumes the source, Paused pauses it, and music off stops it and
-		// clears every alreadyPlayed flag.
+		// Unpaused with music on resumes the source, unless the playlist has ended, Paused pauses
+		// it, and music off stops it and clears every alreadyPlayed flag.
 		if (GameManager.Instance().musicEnabled) {
 			if (GameManager.Instance()._gameState != GameState.Paused) {
-				if (audioSource.isPlaying == false) {
+				if (audioSource.isPlaying == false && !playlistEnded) {
 					ResumePlay ();
 				}
 			} else {

@@ -139,4 +139,18 @@ public class MenuTests : GameTest
 
 		Assert.Contains("consolePanel/consoleText: isFirstTimeUser = False", Do("click ConsoleButton"));
 	}
+
+	[Fact]
+	public void TheMusicPlayerStaysAloneWhenTheMenuLoadsAgainAndStopsAtTheEndOfAPlaylistWithoutLoop()
+	{
+		OfflinePlayer();
+		Start();
+		UnityEngine.SceneManagement.SceneManager.LoadScene(0);
+		Assert.DoesNotContain("MusicPlayer#2", Do("wait 1"));
+
+		MusicPlayer music = Find<MusicPlayer>("MusicPlayer");
+		music.playlistLoop = false;
+		music.playlistShuffle = false;
+		Assert.Contains("MusicPlayer: music song3 stopped", Do("wait 300"));
+	}
 }
