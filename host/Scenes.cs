@@ -156,7 +156,7 @@ public static class Scenes
 		Make("Body", hero.transform, typeof(Renderer));
 		if (host.tap)
 		{
-			hero.AddComponent<Tap2Move>().speed = 300f;
+			hero.AddComponent<Tap2Move>();
 		}
 		else
 		{

@@ -68,6 +68,7 @@ public class Tap2Move : MonoBehaviour
                 if (firstTouch.phase == TouchPhase.Ended)
                 {
                     _controlState = ControlState.WaitingForFirstTouch;
+                    _rigidBody.velocity = Vector3.zero;
                 }
                 else
                 {
@@ -102,13 +103,13 @@ public class Tap2Move : MonoBehaviour
                 if (Physics.Raycast(ray, out hit))
                 {
                     float distance = (transform.position - hit.point).magnitude;
-                    // A hit closer than minimumDistanceToMove keeps the previous target but still
-                    // sets _moving.
+                    // A hit closer than minimumDistanceToMove is a single click: it keeps the
+                    // previous target and starts no move.
                     if (distance > minimumDistanceToMove)
                     {
                         _targetLocation = hit.point;
+                        _moving = true;
                     }
-                    _moving = true;
                 }
             }
         }
@@ -123,8 +124,8 @@ public class Tap2Move : MonoBehaviour
             velocity.y = 0;
 
             float d = velocity.magnitude;
-            // Movement stops within 1 unit of the target on the horizontal plane. This limit is
-            // separate from minimumDistanceToMove.
+            // Within 1 unit of the target on the horizontal plane, the last step covers what is
+            // left and movement stops. This limit is separate from minimumDistanceToMove.
             if (d < 1)
             {
                 _moving = false;
@@ -136,9 +137,9 @@ public class Tap2Move : MonoBehaviour
         }
 
         velocity += _velocity;
-        // Time.deltaTime here is the fixed step. With speed 0.1 and a 0.02 step, the rigidbody
-        // velocity is 0.002.
-        velocity *= Time.deltaTime;
+        // Time.deltaTime here is the fixed step: the step's displacement over it is the rigidbody
+        // velocity. With speed 0.1 and a 0.02 step, that is 5 units a second.
+        velocity /= Time.deltaTime;
         _rigidBody.velocity = velocity;
 
         FaceMovementDirection();

@@ -65,12 +65,12 @@ public class MovingTests : GameTest
 		EnterFirstLevel();
 		Do("touch 1460 540", "wait 0.1");
 		float x = HeroAt.x;
-		Do("wait 0.1");
+		Assert.Contains("facing (1.0, 0.0, 0.0)", Do("wait 0.1"));
 		Assert.True(HeroAt.x > x);
 
 		Do("wait 2");
 		float target = Camera.main.transform.position.y * Mathf.Clamp((1460f - 960f) / 540f * 0.57735f, 0f, 10f);
-		Assert.InRange(target - HeroAt.x, 0f, 1f);
+		Assert.Equal(target, HeroAt.x, 2);
 		Assert.True(HeroManager.Instance.GetComponent<Rigidbody>().velocity.magnitude < 0.1f);
 	}
 
