@@ -63,6 +63,7 @@ public class BuildTests : GameTest
 				Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(copy, name)));
 				File.Copy(file, Path.Combine(copy, name));
 			}
+		File.Copy(Path.Combine(root, "nuget.config"), Path.Combine(copy, "nuget.config"));
 		var start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true };
 		foreach (string argument in new[] { "build", Path.Combine(copy, "src"), "-p:DefineConstants=UNITY_ANDROID" })
 			start.ArgumentList.Add(argument);
