@@ -188,17 +188,17 @@ public class GameCenterIntegration : ScriptableObject {
 
 	void processScoresForAllLevels()
 	{
-		foreach(var item in scoresForAllLevels)
+		foreach(var scores in scoresForAllLevels)
 		{
-			foreach(var s in item)
+			foreach(var score in scores)
 			{
-				if (s.userID == Social.localUser.id)
+				if (score.userID == Social.localUser.id)
 				{
 					foreach(var level in GameManager.Instance().thePlayer.levels)
 					{
-						if (level.iosLeaderboardID == s.leaderboardID)
+						if (level.iosLeaderboardID == score.leaderboardID)
 						{
-							level.high_score = s.value;
+							level.high_score = score.value;
 						}
 					}
 				}

@@ -395,10 +395,10 @@ public class GameGUINew : MonoBehaviour
 		Text joystickButtonText = optionsMenuPanel.transform.Find ("Panel").Find ("joystickButton").Find ("Text").GetComponent<Text>() as Text;
 		joystickButtonText.text = (GameManager.Instance().joystickSide == JoystickSide.Left) ? Database.Instance().GetTranslatedOrDefaultText("JoystickLeft") : Database.Instance().GetTranslatedOrDefaultText("JoystickRight");
 		
-		GameObject mySCAJ = GameObject.FindGameObjectWithTag("SingleJoystick");
+		GameObject singleJoystick = GameObject.FindGameObjectWithTag("SingleJoystick");
 		// The joystick must recompute its layout after switching side; this needs an object tagged
 		// SingleJoystick in the scene.
-		mySCAJ.GetComponent<Joystick>().calculateSizeAndPosition();
+		singleJoystick.GetComponent<Joystick>().calculateSizeAndPosition();
 		
 		GameManager.Instance ().savePlayerSettings (false);
 	}

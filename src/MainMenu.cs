@@ -187,12 +187,12 @@ public class MainMenu : MonoBehaviour {
 	}
 	
 	private void showFirstTimeUserModalWindow() {
-		float x = 70f * Screen.width / 100;
-		float y = 50f * Screen.height / 100;
+		float width = 70f * Screen.width / 100;
+		float height = 50f * Screen.height / 100;
 		
 		// Centres a window that is 70% by 50% of the screen. At 1080x1920 it is 756x960, placed at
 		// (162, 480).
-		firstTimeUserModalWindowRect = new Rect(Screen.width/2 - x/2, Screen.height/2 - y/2, x, y);
+		firstTimeUserModalWindowRect = new Rect(Screen.width/2 - width/2, Screen.height/2 - height/2, width, height);
 		GUI.skin.window.fontSize = (int) (4.5 * Screen.width / 100);
 		
 		firstTimeUserModalWindowRect = GUI.ModalWindow(60, firstTimeUserModalWindowRect, DoFirstTimeUserModalWindow, "Welcome to Spirit World Maze");
@@ -231,11 +231,11 @@ public class MainMenu : MonoBehaviour {
 	}
 	
 	private void showLoadingFromGameCenterModalWindow() {
-		float x = 70f * Screen.width / 100;
-		float y = 30f * Screen.height / 100;
+		float width = 70f * Screen.width / 100;
+		float height = 30f * Screen.height / 100;
 		
 		// Same centring as above, 30% tall. At 1080x1920 it is 756x576, placed at (162, 672).
-		loadingFromGameCenterModalWindowRect = new Rect(Screen.width/2 - x/2, Screen.height/2 - y/2, x, y);
+		loadingFromGameCenterModalWindowRect = new Rect(Screen.width/2 - width/2, Screen.height/2 - height/2, width, height);
 		GUI.skin.window.fontSize = (int) (4.5 * Screen.width / 100);
 		
 		loadingFromGameCenterModalWindowRect = GUI.ModalWindow(70, loadingFromGameCenterModalWindowRect, DoLoadingFromGameCenterModalWindow, "Synchronizing with Google Play");
@@ -290,11 +290,11 @@ public class MainMenu : MonoBehaviour {
 	}
 	
 	private void showLevelInfoModalWindow() {
-		float x = 60f * Screen.width / 100;
-		float y = 70f * Screen.height / 100;
+		float width = 60f * Screen.width / 100;
+		float height = 70f * Screen.height / 100;
 		
 		// Centres the window. At 1080x1920 the size is 648x1344, placed at (216, 288).
-		levelInfoModalWindowRect = new Rect(Screen.width/2 - x/2, Screen.height/2 - y/2, x, y);
+		levelInfoModalWindowRect = new Rect(Screen.width/2 - width/2, Screen.height/2 - height/2, width, height);
 		GUI.skin.window.fontSize = (int) (4.5 * Screen.width / 100);
 		
 		// The modal windows use ids 50, 60 and 70. Each must stay distinct so that IMGUI keeps the

@@ -194,8 +194,8 @@ public class MainMenuNew : MonoBehaviour
 		getMoreLivesPanel.transform.Find("Panel").Find("titleText").GetComponentInChildren<Text>().text = Database.Instance().GetTranslatedOrDefaultText("GetMoreLives");
 		// The number of ads still needed is appended to the key, e.g. 3 needed minus 1 watched
 		// gives the key "WatchAds2", so each remaining count needs its own translation entry.
-		string yeah = (GameManager.Instance().AdsToSeeToGetLife - GameManager.Instance().thePlayer.watchedAds).ToString();
-		getMoreLivesPanel.transform.Find("Panel").Find("watchAdsButton").GetComponentInChildren<Text>().text = Database.Instance().GetTranslatedOrDefaultText("WatchAds" + yeah);
+		string remainingToWatch = (GameManager.Instance().AdsToSeeToGetLife - GameManager.Instance().thePlayer.watchedAds).ToString();
+		getMoreLivesPanel.transform.Find("Panel").Find("watchAdsButton").GetComponentInChildren<Text>().text = Database.Instance().GetTranslatedOrDefaultText("WatchAds" + remainingToWatch);
 		getMoreLivesPanel.transform.Find("Panel").Find("purchaseLivesButton").GetComponentInChildren<Text>().text = Database.Instance().GetTranslatedOrDefaultText("PurchaseLives");
 		getMoreLivesPanel.transform.Find("Panel").Find("backButton").GetComponentInChildren<Text>().text = Database.Instance().GetTranslatedOrDefaultText("Back");
 		purchaseLivesPanel.transform.Find("Panel").Find("titleText").GetComponentInChildren<Text>().text = Database.Instance().GetTranslatedOrDefaultText("Choose");
