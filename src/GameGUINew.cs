@@ -373,7 +373,7 @@ public class GameGUINew : MonoBehaviour
 	public void toggleSounds()
 	{
 		GameManager.Instance().soundsEnabled = !GameManager.Instance().soundsEnabled;
-		Text soundsButtonText = optionsMenuPanel.transform.Find ("Panel").Find ("soundsButton").Find ("Text").GetComponent<Text>() as Text;
+		Text soundsButtonText = optionsMenuPanel.transform.Find ("Panel").Find ("soundsButton").Find ("Text").GetComponent<Text>();
 		soundsButtonText.text = GameManager.Instance().soundsEnabled ? Database.Instance().GetTranslatedOrDefaultText("SoundsOn") : Database.Instance().GetTranslatedOrDefaultText("SoundsOff");
 		soundsButtonText.color = GameManager.Instance().soundsEnabled ? Color.green : Color.red;
 		
@@ -392,7 +392,7 @@ public class GameGUINew : MonoBehaviour
 				GameManager.Instance().joystickSide = JoystickSide.Left;
 				break;
 		}
-		Text joystickButtonText = optionsMenuPanel.transform.Find ("Panel").Find ("joystickButton").Find ("Text").GetComponent<Text>() as Text;
+		Text joystickButtonText = optionsMenuPanel.transform.Find ("Panel").Find ("joystickButton").Find ("Text").GetComponent<Text>();
 		joystickButtonText.text = (GameManager.Instance().joystickSide == JoystickSide.Left) ? Database.Instance().GetTranslatedOrDefaultText("JoystickLeft") : Database.Instance().GetTranslatedOrDefaultText("JoystickRight");
 		
 		GameObject singleJoystick = GameObject.FindGameObjectWithTag("SingleJoystick");

@@ -160,7 +160,7 @@ public class GameManager : ScriptableObject
         {
         }
 
-        internal static readonly GameManager instance = (GameManager)GameManager.CreateInstance((string) "GameManager");
+        internal static readonly GameManager instance = (GameManager)GameManager.CreateInstance("GameManager");
     }
 
     private void Awake()

@@ -120,7 +120,7 @@ public class MainMenu : MonoBehaviour {
 		// Font sizes scale with screen width so the text keeps its proportions across phones. At
 		// width 1080, labels get 97 px and buttons 48 px. The menu pages then set their own sizes
 		// again.
-		GUI.skin.label.fontSize = (int) (9 * Screen.width / 100);
+		GUI.skin.label.fontSize = 9 * Screen.width / 100;
 		GUI.skin.button.fontSize = (int) (4.5 * Screen.width / 100);
 
 		// TITLE --------------------- //
@@ -201,7 +201,7 @@ public class MainMenu : MonoBehaviour {
 	private void DoFirstTimeUserModalWindow(int windowID) {
 
 		GUI.skin.label.fontSize = (int) (3.7 * Screen.width / 100);
-		GUI.skin.button.fontSize = (int) (5 * Screen.width / 100);
+		GUI.skin.button.fontSize = 5 * Screen.width / 100;
 		GUI.skin.label.normal.textColor = Color.black;
 
 		GUILayout.BeginHorizontal();
@@ -245,7 +245,7 @@ public class MainMenu : MonoBehaviour {
 	private void DoLoadingFromGameCenterModalWindow(int windowID) {
 		
 		GUI.skin.label.fontSize = (int) (3.7 * Screen.width / 100);
-		GUI.skin.button.fontSize = (int) (5 * Screen.width / 100);
+		GUI.skin.button.fontSize = 5 * Screen.width / 100;
 		GUI.skin.label.normal.textColor = Color.black;
 		
 		GUILayout.BeginHorizontal();
@@ -308,8 +308,8 @@ public class MainMenu : MonoBehaviour {
 	/// </summary>
 	private void DoLevelInfoModalWindow(int id) {
 
-		GUI.skin.button.fontSize = (int) (5 * Screen.width / 100);
-		GUI.skin.label.fontSize = (int) (5 * Screen.width / 100);
+		GUI.skin.button.fontSize = 5 * Screen.width / 100;
+		GUI.skin.label.fontSize = 5 * Screen.width / 100;
 		GUI.skin.label.normal.textColor = Color.green;
 
 		GUILayout.BeginHorizontal();
@@ -352,7 +352,7 @@ public class MainMenu : MonoBehaviour {
 	}
 	
 	private void showMainMenu() {
-		GUI.skin.label.fontSize = (int) (9 * Screen.width / 100);
+		GUI.skin.label.fontSize = 9 * Screen.width / 100;
 		GUI.skin.button.fontSize = (int) (6.5 * Screen.width / 100);
 		
 		float width = 20f * Screen.width / 100;
@@ -407,7 +407,7 @@ public class MainMenu : MonoBehaviour {
 	
 	private void showOptionsMenu() {
 		
-		GUI.skin.label.fontSize = (int) (9 * Screen.width / 100);
+		GUI.skin.label.fontSize = 9 * Screen.width / 100;
 		GUI.skin.button.fontSize = (int) (6.5 * Screen.width / 100);
 		
 		GUILayout.BeginArea(new Rect(0,titleStyle.fixedHeight,Screen.width,Screen.height - titleStyle.fixedHeight));
@@ -464,8 +464,8 @@ public class MainMenu : MonoBehaviour {
 	
 	private void showStartGameMenu() {
 		
-		GUI.skin.label.fontSize = (int) (4 * Screen.width / 100);
-		GUI.skin.button.fontSize = (int) (6 * Screen.width / 100);
+		GUI.skin.label.fontSize = 4 * Screen.width / 100;
+		GUI.skin.button.fontSize = 6 * Screen.width / 100;
 		
 		GUILayout.BeginArea(new Rect(0,titleStyle.fixedHeight,Screen.width,Screen.height - titleStyle.fixedHeight));
 		GUILayout.BeginHorizontal();
@@ -526,8 +526,8 @@ public class MainMenu : MonoBehaviour {
 
 	private void showVeryEasyMenu() {
 		
-		GUI.skin.label.fontSize = (int) (5 * Screen.width / 100);
-		GUI.skin.button.fontSize = (int) (7 * Screen.width / 100);
+		GUI.skin.label.fontSize = 5 * Screen.width / 100;
+		GUI.skin.button.fontSize = 7 * Screen.width / 100;
 
 		GUILayout.BeginArea(new Rect(0,titleStyle.fixedHeight,Screen.width,Screen.height - titleStyle.fixedHeight));
 		
@@ -641,8 +641,8 @@ public class MainMenu : MonoBehaviour {
 
 	private void showEasyMenu() {
 		
-		GUI.skin.label.fontSize = (int) (5 * Screen.width / 100);
-		GUI.skin.button.fontSize = (int) (7 * Screen.width / 100);
+		GUI.skin.label.fontSize = 5 * Screen.width / 100;
+		GUI.skin.button.fontSize = 7 * Screen.width / 100;
 		
 		GUILayout.BeginArea(new Rect(0,titleStyle.fixedHeight,Screen.width,Screen.height - titleStyle.fixedHeight));
 		
@@ -746,8 +746,8 @@ public class MainMenu : MonoBehaviour {
 
 	private void showNormalMenu() {
 		
-		GUI.skin.label.fontSize = (int) (5 * Screen.width / 100);
-		GUI.skin.button.fontSize = (int) (7 * Screen.width / 100);
+		GUI.skin.label.fontSize = 5 * Screen.width / 100;
+		GUI.skin.button.fontSize = 7 * Screen.width / 100;
 		
 		GUILayout.BeginArea(new Rect(0,titleStyle.fixedHeight,Screen.width,Screen.height - titleStyle.fixedHeight));
 		
@@ -868,8 +868,8 @@ public class MainMenu : MonoBehaviour {
 
 	private void showHardMenu() {
 		
-		GUI.skin.label.fontSize = (int) (5 * Screen.width / 100);
-		GUI.skin.button.fontSize = (int) (7 * Screen.width / 100);
+		GUI.skin.label.fontSize = 5 * Screen.width / 100;
+		GUI.skin.button.fontSize = 7 * Screen.width / 100;
 		
 		GUILayout.BeginArea(new Rect(0,titleStyle.fixedHeight,Screen.width,Screen.height - titleStyle.fixedHeight));
 		

@@ -391,7 +391,7 @@ public class MainMenuNew : MonoBehaviour
 		// never listed.
 		for (int i = index_from; i < index_until; i++)
 		{			
-			Level _currentLevel = GameManager.Instance().thePlayer.levels[i] as Level;
+			Level _currentLevel = GameManager.Instance().thePlayer.levels[i];
 						
 			GameObject lvlMenuButton = Instantiate(levelMenuButtonPrefab);
 			lvlMenuButton.transform.SetParent(levelsMenuPanel.transform, false);
@@ -455,7 +455,7 @@ public class MainMenuNew : MonoBehaviour
 		Debug.Log("LevelButtonClicked called with i = " + i);
 		if (GameManager.Instance().thePlayer.lives > 0 || GameManager.Instance().thePlayer.hasUnlimitedLives)
 		{
-			Level _currentLevel = GameManager.Instance().thePlayer.levels[i] as Level;
+			Level _currentLevel = GameManager.Instance().thePlayer.levels[i];
 			
 			// A level both completed and current does both: the info panel opens and the level
 			// loads at once.
