@@ -466,34 +466,27 @@ public class GameManager : ScriptableObject
         if (isUserLocal)
             return;
 
-        int become_blue = thePlayer.become_blue;
-
-        if (become_blue == 25)
+        if (thePlayer.become_blue == 25)
         {
             getAchievementDescriptionAndReport("become_blue_25_times", 100f);
         }
-        int become_green = thePlayer.become_green;
-        if (become_green == 25)
+        if (thePlayer.become_green == 25)
         {
             getAchievementDescriptionAndReport("become_green_25_times", 100f);
         }
-        int become_orange = thePlayer.become_orange;
-        if (become_orange == 25)
+        if (thePlayer.become_orange == 25)
         {
             getAchievementDescriptionAndReport("become_orange_25_times", 100f);
         }
-        int become_purple = thePlayer.become_purple;
-        if (become_purple == 25)
+        if (thePlayer.become_purple == 25)
         {
             getAchievementDescriptionAndReport("become_purple_25_times", 100f);
         }
-        int become_red = thePlayer.become_red;
-        if (become_red == 25)
+        if (thePlayer.become_red == 25)
         {
             getAchievementDescriptionAndReport("become_red_25_times", 100f);
         }
-        int become_yellow = thePlayer.become_yellow;
-        if (become_yellow == 25)
+        if (thePlayer.become_yellow == 25)
         {
             getAchievementDescriptionAndReport("become_yellow_25_times", 100f);
         }

@@ -18,7 +18,7 @@ public class LevelManager : MonoBehaviour
 	void Start ()
 	{
 		// Each level resets the hero colour when it starts.
-		GameManager.Instance().heroColor = DefaultHeroColor;;
+		GameManager.Instance().heroColor = DefaultHeroColor;
 	}
 	
 	void Update ()

@@ -87,8 +87,7 @@ public class MusicPlayer : MonoBehaviour {
 						} else {
 							// The int overload of Random.Range excludes the upper bound, so the
 							// index is 0..Count-1.
-							int randomIndex = Random.Range(0, Songs.Count);
-							currentSongID = randomIndex;
+							currentSongID = Random.Range(0, Songs.Count);
 						}
 					} else {
 						audioSource.Stop();
@@ -177,8 +176,7 @@ public class MusicPlayer : MonoBehaviour {
 			audioSource.Stop();
 		}
 
-		int randomIndex = Random.Range(0, Songs.Count);
-		currentSongID = randomIndex;
+		currentSongID = Random.Range(0, Songs.Count);
 		this.audioSource.clip =  Songs[currentSongID].audioClip;
 		currentSongLength = Songs [currentSongID].audioClip.length;
 		currentSongProgress = 0.0f;
